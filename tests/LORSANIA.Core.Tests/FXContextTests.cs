@@ -48,7 +48,7 @@ namespace LORSANIA.Core.Tests
             WebRequest.Start().User = new GenericPrincipal(new FXUserIdentity(user), new string[0]);
             Assert.Same(user, NewContext().CurrentUser);
 
-            HttpContext.Current.User = new GenericPrincipal(new GenericIdentity("bob"), new string[0]);
+            HttpContext.Current.User = new GenericPrincipal(new FXUserIdentity(FXUserIdentityTests.Ticket("bob", "", -1)), new string[0]);
             Assert.Null(NewContext().CurrentUser);
         }
 

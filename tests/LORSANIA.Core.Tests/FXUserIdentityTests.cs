@@ -22,7 +22,7 @@ namespace LORSANIA.Core.Tests
             };
         }
 
-        static FormsAuthenticationTicket Ticket(string name, string userData, int minutes = 30)
+        public static FormsAuthenticationTicket Ticket(string name, string userData, int minutes = 30)
         {
             return new FormsAuthenticationTicket(1, name, DateTime.Now.AddHours(-1), DateTime.Now.AddMinutes(minutes), false, userData);
         }
