@@ -70,20 +70,20 @@ namespace LORSANIA.Core.Security
 
             #region Thông tin Định danh theo mức độ: Company >> UserGroup >> User
             //Tìm thông tin định danh người dùng cùng nhóm
-            string idientitiyGroupdata = mTicket.UserData;
+            string identityGroupData = mTicket.UserData;
 
-            if (idientitiyGroupdata == "InCache")
+            if (identityGroupData == "InCache")
             { 
-                idientitiyGroupdata = HttpContext.Current.Cache[mTicket.Name] as string;
+                identityGroupData = HttpContext.Current.Cache[mTicket.Name] as string;
             }
 
-            if (!string.IsNullOrEmpty(idientitiyGroupdata))
+            if (!string.IsNullOrEmpty(identityGroupData))
             {
                 try
                 {
                     XmlDocument doc = new XmlDocument();
                     doc.XmlResolver = null;
-                    string sdoc = "<Root>" + idientitiyGroupdata + "</Root>";
+                    string sdoc = "<Root>" + identityGroupData + "</Root>";
                     doc.LoadXml(sdoc);
 
                     //Xác định thông tin các phân quyền được gán cho nhóm và người dùng
